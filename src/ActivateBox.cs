@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ActivateBox : MonoBehaviour
+{
+    [SerializeField]
+    GameObject luggageContainer;
+
+    public void DropBox()
+    {
+        luggageContainer.SetActive(true);
+    }
+}
