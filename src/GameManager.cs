@@ -3,7 +3,6 @@ using UnityEngine;
 public class GameManager : MonoBehaviour
 {
     public static GameManager Instance;
-    // Counted from 1.
     public int CurrentLevel = 1;
     public bool loopRunning;
 

@@ -1,5 +1,4 @@
-// Stand-ins for the store assets that CheckTriger calls, not the assets: the car controller (RCC_CarControllerV3),
-// the minimap (bl_MiniMap, bl_MiniMapItem) and the standard assets' follow camera (SmoothFollow).
+// Stand-ins for the store assets that CheckTriger calls, not the assets themselves.
 using UnityEngine;
 
 public class RCC_CarControllerV3 : MonoBehaviour
@@ -16,11 +15,7 @@ public class bl_MiniMapItem : MonoBehaviour
 {
     public bool destroyed;
 
-    // Takes the item off the minimap.
-    public void DestroyItem(bool inmediate)
-    {
-        destroyed = true;
-    }
+    public void DestroyItem(bool inmediate) => destroyed = true;
 }
 
 namespace UnityStandardAssets.Utility

@@ -1,9 +1,7 @@
-// A plain stand-in for the Unity engine, the host of the game's scripts: not the engine, only the members that
-// the scripts call, plus Engine, which lets the example play the engine's part (a scene, messages, frames).
+// A plain stand-in for the Unity engine, not the engine: what the scripts call, and Engine for the example.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine;
@@ -14,16 +12,13 @@ public class SerializeField : Attribute
 
 public static class Engine
 {
-    // The loaded scene's objects, and the running coroutines with the script that started each.
-    public static readonly List<GameObject> objects = new List<GameObject>();
-    internal static readonly List<(MonoBehaviour owner, IEnumerator body)> routines = new List<(MonoBehaviour, IEnumerator)>();
+    public static readonly List<GameObject> objects = new();
+    internal static readonly List<(MonoBehaviour owner, IEnumerator body)> routines = new();
 
-    // Drops the last scene's objects and starts the clock again, as a fresh run does.
     public static void NewScene()
     {
         objects.Clear();
         routines.Clear();
-        Time.time = 0;
         Time.timeScale = 1;
     }
 
@@ -60,7 +55,7 @@ public class WaitForSeconds
 
 public static class Random
 {
-    static readonly System.Random random = new System.Random();
+    static readonly System.Random random = new();
 
     public static int Range(int min, int max) => random.Next(min, max);
 }
@@ -76,14 +71,11 @@ public struct Vector3
 
 public struct Color
 {
-    public float b;
-
-    public static Color blue => new Color { b = 1 };
+    public static Color blue;
 }
 
 public static class Debug
 {
-    // There is no renderer, so nothing is drawn.
     public static void DrawLine(Vector3 start, Vector3 end, Color color)
     {
     }
@@ -94,7 +86,7 @@ public class GameObject
     public string name, tag;
     public bool activeSelf = true;
     public readonly Transform transform;
-    readonly List<Component> components = new List<Component>();
+    readonly List<Component> components = new();
 
     public GameObject(string name)
     {
@@ -110,18 +102,15 @@ public class GameObject
         return component;
     }
 
-    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+    public T GetComponent<T>() => (T)(object)components.Find(c => c is T);
 
     public void SetActive(bool value)
     {
         activeSelf = value;
-        if (!value)
-        {
-            Engine.routines.RemoveAll(r => r.owner.gameObject == this);
-        }
+        Engine.routines.RemoveAll(r => !value && r.owner.gameObject == this);
     }
 
-    // Calls the method, private or not, on each component; inactive objects get no messages.
+    // Inactive objects get no messages.
     public void SendMessage(string methodName, object value = null)
     {
         foreach (var component in components.ToArray())
@@ -152,9 +141,9 @@ public class Component
 
 public class Transform : Component
 {
+    // Euler angles; with no parents, world and local are one.
     public Vector3 position, localEulerAngles;
 
-    // Rotations are kept as Euler angles; with no parents, world and local rotation are one.
     public Vector3 rotation
     {
         get => localEulerAngles;
@@ -164,7 +153,6 @@ public class Transform : Component
 
 public class MonoBehaviour : Component
 {
-    // Runs the routine up to its first yield now, and the rest in later frames.
     public void StartCoroutine(IEnumerator routine)
     {
         if (routine.MoveNext())
@@ -184,8 +172,7 @@ public class Avatar
 public class Animator : Component
 {
     public Avatar avatar;
-    // A trigger is kept as a bool that is set.
-    readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
+    readonly Dictionary<string, bool> parameters = new();
 
     public void SetBool(string name, bool value) => parameters[name] = value;
 
@@ -214,10 +201,9 @@ public class Rigidbody : Component
     public bool isKinematic;
 }
 
-// A box of the given size around its object's position.
+// A box one unit wide around its object's position.
 public class Collider : Component
 {
-    public Vector3 size = new Vector3(1, 1, 1);
 }
 
 public struct RaycastHit
@@ -230,19 +216,19 @@ public static class Physics
     public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
     {
         hitInfo = default;
-        foreach (var box in Engine.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Collider>()).Where(c => c != null))
+        foreach (var o in Engine.objects)
         {
-            // The part of the line, from 0 to 1, that lies inside the box on every axis. Where the line runs
-            // along an axis, dividing by zero gives infinities that keep it inside or outside that slab.
+            // The part of the line inside the box on every axis.
             float enter = 0, leave = 1;
-            for (int i = 0; i < 3; i++)
+            var box = o.GetComponent<Collider>();
+            for (int i = 0; box != null && i < 3; i++)
             {
-                float min = box.transform.position[i] - box.size[i] / 2, along = end[i] - start[i];
-                float a = (min - start[i]) / along, b = (min + box.size[i] - start[i]) / along;
+                float near = o.transform.position[i] - start[i], along = end[i] - start[i];
+                float a = (near - 0.5f) / along, b = (near + 0.5f) / along;
                 enter = Math.Max(enter, Math.Min(a, b));
                 leave = Math.Min(leave, Math.Max(a, b));
             }
-            if (enter <= leave)
+            if (o.activeSelf && box != null && enter <= leave)
             {
                 hitInfo.collider = box;
                 return true;
