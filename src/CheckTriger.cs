@@ -114,6 +114,7 @@ public class CheckTriger : MonoBehaviour
             doorOpen.Play();
             ToggleControls(playerControls, false);
             transform.rotation = other.transform.rotation;
+            HyperLoopDoor.SetBool("DoorOpen", true);
             // Controls and physics stay off here until DoorOpen turns them back on.
             gameObject.GetComponent<Rigidbody>().isKinematic = true;
         }

@@ -48,6 +48,16 @@ public class GameTests
             + @"minimap \1; driven \1; followed \1;", s.State());
     }
 
+    [Fact]
+    public void HyperloopDoorOpensAndHoldsThePlayerUntilDoorOpen()
+    {
+        var s = new Scene(2);
+        s.Enter("HyperLoopDoor");
+        Assert.Matches("controls 0; kinematic True; facing 90; .*door open True;", s.State());
+        s.player.DoorOpen();
+        Assert.Matches("SeatPoint PlayerCam Player; controls 1; kinematic False; .*dialog \"Reach the marker to sit on your seat\";", s.State());
+    }
+
     [Theory]
     [InlineData(1, "Close the tube", 0)]
     [InlineData(6, "", 1)]
