@@ -220,7 +220,7 @@ public static class Physics
         {
             // The part of the line inside the box on every axis.
             float enter = 0, leave = 1;
-            var box = o.GetComponent<Collider>();
+            var box = o.activeSelf ? o.GetComponent<Collider>() : null;
             for (int i = 0; box != null && i < 3; i++)
             {
                 float near = o.transform.position[i] - start[i], along = end[i] - start[i];
@@ -228,7 +228,7 @@ public static class Physics
                 enter = Math.Max(enter, Math.Min(a, b));
                 leave = Math.Min(leave, Math.Max(a, b));
             }
-            if (o.activeSelf && box != null && enter <= leave)
+            if (box != null && enter <= leave)
             {
                 hitInfo.collider = box;
                 return true;
