@@ -1,4 +1,4 @@
-// Stand-ins for the store assets that CheckTriger calls, not the assets themselves.
+// Plain stand-ins for the store assets that CheckTriger calls.
 using UnityEngine;
 
 public class RCC_CarControllerV3 : MonoBehaviour

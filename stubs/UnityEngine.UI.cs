@@ -1,4 +1,4 @@
-// A plain stand-in for the engine's UI, not the engine.
+// A plain stand-in for the engine's UI.
 namespace UnityEngine.UI;
 
 public class Text : Component

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine, not the engine: what the scripts call, and Engine for the example.
+// A plain stand-in for the Unity engine: what the scripts call, and Engine for the example.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -64,9 +64,10 @@ public class GameTests
     public void SeatStartsTheRideAndOnlyLevelOneShowsTheTutorialAndPauses(int level, string tutorial, int timeScale)
     {
         var s = new Scene(level);
+        s.Enter("HyperLoopDoor");
         s.Enter("SeatPoint");
         Scene.Run(3.5f);
-        Assert.Matches($"on: Model{level} LoopCam; controls 0; .*dialog \"Build an appropriate vacuum for the hyperloop to start its ride\"; "
+        Assert.Matches($"on: Model{level} LoopCam; controls 0; .*door open False; dialog \"Build an appropriate vacuum for the hyperloop to start its ride\"; "
             + $"tutorial \"{tutorial}\"; loopRunning True; time scale {timeScale}; fade 0;", s.State());
         Assert.True(Scene.Get<AudioSource>("Audio1").isPlaying && !Scene.Get<AudioSource>("Audio0").isPlaying);
     }
