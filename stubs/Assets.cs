@@ -15,7 +15,7 @@ public class bl_MiniMapItem : MonoBehaviour
 {
     public bool destroyed;
 
-    public void DestroyItem(bool inmediate) => destroyed = true;
+    public void DestroyItem(bool immediate) => destroyed = true;
 }
 
 namespace UnityStandardAssets.Utility
